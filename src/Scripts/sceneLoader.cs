@@ -1,0 +1,17 @@
+using System;
+using System.Runtime.CompilerServices;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class sceneLoader : MonoBehaviour
+{
+	public sceneLoader()
+	{
+	}
+
+	public virtual void Main()
+	{
+	}
+}

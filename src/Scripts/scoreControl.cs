@@ -1,0 +1,43 @@
+using System;
+using System.Runtime.CompilerServices;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class scoreControl : MonoBehaviour
+{
+	public GameObject localScore;
+
+	public GameObject globScore;
+
+	public int cicles;
+
+	public scoreControl()
+	{
+	}
+
+	public virtual void Start()
+	{
+		cicles = 20;
+		globScore.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(nodeGenerator.allScore, string.Empty);
+	}
+
+	public virtual void Update()
+	{
+		if (cicles > 0)
+		{
+			cicles--;
+			localScore.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(UnityEngine.Random.Range(0, 9999), string.Empty);
+		}
+		if (cicles <= 0)
+		{
+			cicles--;
+			localScore.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(nodeGenerator.levelScore, string.Empty);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
