@@ -1,0 +1,4 @@
+namespace CompilerGenerated
+{
+	internal delegate int c(int lhs, int rhs);
+}
