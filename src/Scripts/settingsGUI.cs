@@ -61,7 +61,7 @@ public class settingsGUI : MonoBehaviour
 		GUI.BeginGroup(new Rect((float)8, (float)166, (float)184, (float)24));
 		if (GUI.Button(new Rect((float)128, 0f, (float)56, (float)24), "Start"))
 		{
-			Application.LoadLevel("main");
+			Application.LoadLevel("3_main");
 		}
 		GUI.EndGroup();
 		GUI.EndGroup();

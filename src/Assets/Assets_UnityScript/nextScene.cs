@@ -6,7 +6,7 @@ public class nextScene : MonoBehaviour
     public virtual void OnGUI()
     {
         if (GUI.Button(new Rect(Screen.width/2-128,Screen.height-300,256,256), "NEXTTT"))
-                  Application.LoadLevel("main");
+                  Application.LoadLevel("3_main");
               
     }
 

@@ -177,6 +177,7 @@ public class nodeGenerator : MonoBehaviour {
 		p2=p;
 		
 
+		Nodes=new Node[nCount];
 		for (int x=0;x<nCount;x++){
 			GameObject cPoint=null;
 			Array lnks=new Array();
