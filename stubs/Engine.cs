@@ -315,10 +315,8 @@ namespace UnityEngine
 			}
 		}
 
-		static void Set(string key, string value)
+		static void Save()
 		{
-			if (key != null)
-				prefs[key] = value;
 			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
 			File.WriteAllLines(file, prefs.Select(kv => kv.Key + "\t" + kv.Value));
 		}
@@ -337,14 +335,22 @@ namespace UnityEngine
 			return prefs.ContainsKey(key) && float.TryParse(prefs[key], NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : 0;
 		}
 
-		public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
+		public static void SetInt(string key, int value)
+		{
+			prefs[key] = value.ToString(CultureInfo.InvariantCulture);
+			Save();
+		}
 
-		public static void SetFloat(string key, float value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
+		public static void SetFloat(string key, float value)
+		{
+			prefs[key] = value.ToString(CultureInfo.InvariantCulture);
+			Save();
+		}
 
 		public static void DeleteAll()
 		{
 			prefs.Clear();
-			Set(null, null);
+			Save();
 		}
 	}
 }
