@@ -65,6 +65,7 @@ namespace UnityEngine
 					loaded = index;
 					objects.Clear();
 					later.Clear();
+					started.Clear();
 					GUI.hot = -1;
 					builders[index].Item2();
 				}
