@@ -25,6 +25,7 @@ public static class Program
 	public static bool Run(string command)
 	{
 		string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		string target = string.Join(" ", words.Skip(1));
 		float a = 0, b = 0;
 		bool numbers = words.Length == 3 && float.TryParse(words[1], out a) && float.TryParse(words[2], out b);
 		if (words.Length == 2)
@@ -33,10 +34,10 @@ public static class Program
 		{
 			case "click":
 			case "hold":
-				Vector3? aim = numbers ? new Vector3(a, b, 0) : Aim(string.Join(" ", words.Skip(1)));
+				Vector3? aim = numbers ? new Vector3(a, b, 0) : Aim(target);
 				if (aim == null)
 				{
-					Console.WriteLine("nothing named " + string.Join(" ", words.Skip(1)));
+					Console.WriteLine("nothing named " + target);
 					return false;
 				}
 				Input.mousePosition = aim.Value;
@@ -47,7 +48,7 @@ public static class Program
 				break;
 			case "key":
 				KeyCode key;
-				if (!Enum.TryParse(words.Last(), out key))
+				if (!Enum.TryParse(target, out key))
 				{
 					Console.WriteLine("keys: " + string.Join(", ", Enum.GetNames(typeof(KeyCode))));
 					return false;
