@@ -97,8 +97,11 @@ public static class Program
 		Tuple<string, string, Rect> element = GUI.drawn.FirstOrDefault(d => d.Item2 == name);
 		if (element == null)
 			return null;
-		return new Vector3(element.Item3.x + element.Item3.width / 2, Screen.height - element.Item3.y - element.Item3.height / 2, 0);
+		return Centre(element.Item3);
 	}
+
+	// A GUI rect's centre in mouse coordinates, from the bottom left.
+	static Vector3 Centre(Rect r) { return new Vector3(r.x + r.width / 2, Screen.height - r.y - r.height / 2, 0); }
 
 	public static string Show()
 	{
@@ -111,7 +114,10 @@ public static class Program
 			screen.AppendLine(string.Format("text {0} at {1:0},{2:0},{3:0}: {4}", text.name, p.x, p.y, p.z, text.text));
 		}
 		foreach (Tuple<string, string, Rect> d in GUI.drawn)
-			screen.AppendLine(string.Format("gui {0} \"{1}\" at {2:0},{3:0}", d.Item1, d.Item2, d.Item3.x + d.Item3.width / 2, Screen.height - d.Item3.y - d.Item3.height / 2));
+		{
+			Vector3 centre = Centre(d.Item3);
+			screen.AppendLine(string.Format("gui {0} \"{1}\" at {2:0},{3:0}", d.Item1, d.Item2, centre.x, centre.y));
+		}
 		return screen.ToString();
 	}
 

@@ -95,10 +95,10 @@ public static class Scenes
 
 	static void Credits()
 	{
-		Camera camera = Menu(3, "ruBut", "enBut", "nexBut", "bckBut");
-		camera.gameObject.Add<nextScene>();
+		string[] buttons = { "ruBut", "enBut", "nexBut", "bckBut" };
+		Menu(3, buttons).gameObject.Add<nextScene>();
 		GameObject en = Text("panel_EN", new Vector3(0, 0, 0), "EN"), ru = Text("panel_RU", new Vector3(0, 0, 30), "RU");
-		foreach (string button in new[] { "ruBut", "enBut", "nexBut", "bckBut" })
+		foreach (string button in buttons)
 		{
 			langControl control = GameObject.Find(button).Add<langControl>();
 			control.panel_EN = en;
