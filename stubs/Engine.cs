@@ -160,7 +160,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static bool down, up;
-		internal static List<KeyCode> keys = new List<KeyCode>();
+		internal static List<KeyCode> keys = new List<KeyCode>(), held = new List<KeyCode>();
 		internal static Touch[] touches = new Touch[0];
 		internal static float scrollWheel;
 
@@ -172,7 +172,7 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 
-		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !held.Contains(key); }
 
 		public static int touchCount { get { return touches.Length; } }
 
@@ -183,7 +183,8 @@ namespace UnityEngine
 		internal static void Clear()
 		{
 			down = up = false;
-			keys.Clear();
+			held = keys;
+			keys = new List<KeyCode>();
 			touches = new Touch[0];
 			scrollWheel = 0;
 		}

@@ -17,7 +17,12 @@ public class JobTests : Play
 			Run("click " + button);
 			Assert.Equal(scene, Scene.name);
 		}
-		Run("key Escape");
+		for (int frame = 0; frame < 3; frame++)
+		{
+			Input.keys.Add(KeyCode.Escape);
+			Scene.Frame();
+		}
+		Scene.Frame();
 		Assert.Equal("0_splash", Scene.name);
 		Assert.False(Scene.quit);
 		Run("key Escape");
@@ -119,7 +124,7 @@ public class JobTests : Play
 		Assert.Contains("sound: " + bomb, log);
 		Assert.Contains("sound: bomb(Clone)", log);
 		Assert.Contains("sound: Main Camera", log);
-		int seconds = (nodeGenerator.end_TT - nodeGenerator.start_TT) % 60;
+		int seconds = nodeGenerator.end_TT - nodeGenerator.start_TT;
 		Run("click gameWin");
 		Assert.Equal("4_win", Scene.name);
 		Assert.Equal((3000 / (seconds == 0 ? 1 : seconds) + 100) * 2, PlayerPrefs.GetInt("Score"));
@@ -228,6 +233,10 @@ public class JobTests : Play
 		Assert.NotEqual(yaw, orbit.transform.eulerAngles.y);
 		Run("scroll 100");
 		Assert.Equal(80, orbit.distance);
+		Run("pinch 1000 0");
+		Input.touches = new[] { new Touch { phase = TouchPhase.Moved }, new Touch { phase = TouchPhase.Moved } };
+		Scene.Frame();
+		Assert.Equal(90, orbit.distance, 2);
 		Run("pinch 100000 0");
 		Assert.Equal(140, orbit.distance);
 	}

@@ -71,8 +71,8 @@ public class RuleTests : Play
 		nodeGenerator.start_TT = 0;
 		nodeGenerator.end_TT = 65;
 		generator.ScoreCounter();
-		Assert.Equal((35700, 35800, 1), (nodeGenerator.levelScore, PlayerPrefs.GetInt("Score"), nodeGenerator.level));
-		nodeGenerator.end_TT = 60;
+		Assert.Equal((30159, 30259, 1), (nodeGenerator.levelScore, PlayerPrefs.GetInt("Score"), nodeGenerator.level));
+		nodeGenerator.end_TT = 0;
 		generator.ScoreCounter();
 		Assert.Equal((6200, 2), (nodeGenerator.levelScore, nodeGenerator.level));
 	}

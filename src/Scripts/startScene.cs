@@ -60,7 +60,7 @@ public class startScene : MonoBehaviour
 		{
 			clContrl();
 		}
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			if (Application.loadedLevel == 0)
 			{

@@ -83,6 +83,7 @@ public class tapCam : MonoBehaviour
 				touchPos2 = Input.GetTouch(1).position;
 				num = Vector2.Distance(touchPos1, touchPos2);
 				distance += (initD - num) / 100;
+				initD = num;
 			}
 		}
 		Quaternion rotation = Quaternion.Euler(y, x, 0f);

@@ -629,7 +629,6 @@ public class nodeGenerator : MonoBehaviour {
 	 	int timeCounter;
 	 	
 	 	timeCounter=end_TT-start_TT;
-	 	timeCounter=timeCounter % 60;
 	 	if (timeCounter==0){timeCounter=1;}
 	 	levelScore=(nCount*1000)/timeCounter;
 	 	levelScore=(levelScore+level*100)*outLink;
