@@ -6,11 +6,11 @@ using UnityScript.Lang;
 namespace CompilerGenerated
 {
 	[Serializable]
-	internal sealed class d
+	internal sealed class IntComparisonAdapter
 	{
-		protected c target;
+		protected IntComparison target;
 
-		public d(c from)
+		public IntComparisonAdapter(IntComparison from)
 		{
 			target = from;
 		}
@@ -20,9 +20,9 @@ namespace CompilerGenerated
 			return target.Invoke(RuntimeServices.UnboxInt32(lhs), RuntimeServices.UnboxInt32(rhs));
 		}
 
-		public static UnityScript.Lang.Array.Comparison Adapt(c from)
+		public static UnityScript.Lang.Array.Comparison Adapt(IntComparison from)
 		{
-			return new UnityScript.Lang.Array.Comparison(new d(from).Invoke);
+			return new UnityScript.Lang.Array.Comparison(new IntComparisonAdapter(from).Invoke);
 		}
 	}
 }

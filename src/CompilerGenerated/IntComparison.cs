@@ -1,0 +1,4 @@
+namespace CompilerGenerated
+{
+	internal delegate int IntComparison(int lhs, int rhs);
+}

@@ -1,4 +1,0 @@
-namespace CompilerGenerated
-{
-	internal delegate int c(int lhs, int rhs);
-}
