@@ -3,8 +3,6 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		public static string op_Addition(object lhs, object rhs) { return string.Concat(lhs, rhs); }
-
 		public static int UnboxInt32(object value) { return System.Convert.ToInt32(value); }
 	}
 }

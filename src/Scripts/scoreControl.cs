@@ -20,7 +20,7 @@ public class scoreControl : MonoBehaviour
 	public virtual void Start()
 	{
 		cicles = 20;
-		globScore.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(nodeGenerator.allScore, string.Empty);
+		globScore.GetComponent<TextMesh>().text = nodeGenerator.allScore + string.Empty;
 	}
 
 	public virtual void Update()
@@ -28,12 +28,12 @@ public class scoreControl : MonoBehaviour
 		if (cicles > 0)
 		{
 			cicles--;
-			localScore.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(UnityEngine.Random.Range(0, 9999), string.Empty);
+			localScore.GetComponent<TextMesh>().text = UnityEngine.Random.Range(0, 9999) + string.Empty;
 		}
 		if (cicles <= 0)
 		{
 			cicles--;
-			localScore.GetComponent<TextMesh>().text = RuntimeServices.op_Addition(nodeGenerator.levelScore, string.Empty);
+			localScore.GetComponent<TextMesh>().text = nodeGenerator.levelScore + string.Empty;
 		}
 	}
 
