@@ -68,7 +68,6 @@ public class tapCam : MonoBehaviour
 			touchPos0.y = 0;
 			touchPos0 = Vector2.Lerp(touchPos0, Vector2.zero, 0.1f);
 		}
-		float num;
 		if (Input.touchCount == 2)
 		{
 			if (Input.GetTouch(0).phase == TouchPhase.Began || Input.GetTouch(1).phase == TouchPhase.Began)
@@ -81,9 +80,9 @@ public class tapCam : MonoBehaviour
 			{
 				touchPos1 = Input.GetTouch(0).position;
 				touchPos2 = Input.GetTouch(1).position;
-				num = Vector2.Distance(touchPos1, touchPos2);
-				distance += (initD - num) / 100;
-				initD = num;
+				float spread = Vector2.Distance(touchPos1, touchPos2);
+				distance += (initD - spread) / 100;
+				initD = spread;
 			}
 		}
 		Quaternion rotation = Quaternion.Euler(y, x, 0f);
@@ -96,11 +95,11 @@ public class tapCam : MonoBehaviour
 		transform.rotation = rotation;
 		transform.position = position;
 		distance -= Input.GetAxis("Mouse ScrollWheel") * 4;
-		if (!(distance >= sMinDistance))
+		if (distance < sMinDistance)
 		{
 			distance = sMinDistance;
 		}
-		if (!(distance <= sMaxDistance))
+		if (distance > sMaxDistance)
 		{
 			distance = sMaxDistance;
 		}
@@ -108,11 +107,11 @@ public class tapCam : MonoBehaviour
 
 	public virtual float ClampAngle(float angle, float min, float max)
 	{
-		if (!(angle >= -360))
+		if (angle < -360)
 		{
 			angle += 360;
 		}
-		if (!(angle <= 360))
+		if (angle > 360)
 		{
 			angle -= 360;
 		}
