@@ -7,10 +7,6 @@ using UnityScript.Lang;
 [Serializable]
 public class sceneLoader : MonoBehaviour
 {
-	public sceneLoader()
-	{
-	}
-
 	public virtual void Main()
 	{
 	}

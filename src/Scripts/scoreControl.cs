@@ -13,10 +13,6 @@ public class scoreControl : MonoBehaviour
 
 	public int cicles;
 
-	public scoreControl()
-	{
-	}
-
 	public virtual void Start()
 	{
 		cicles = 20;

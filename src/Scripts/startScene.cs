@@ -75,7 +75,7 @@ public class startScene : MonoBehaviour
 
 	public virtual void clContrl()
 	{
-		RaycastHit raycastHit = new RaycastHit();
+		RaycastHit raycastHit;
 		Ray ray = mCamIN.ScreenPointToRay(Input.mousePosition);
 		if (Physics.Raycast(ray, out raycastHit))
 		{

@@ -6,8 +6,7 @@ public class bombMarkAudio : MonoBehaviour
     // Use this for initialization
     public virtual void Start()
     {
-        AudioSource _audio1 = GetComponent<AudioSource>();
-        _audio1.Play();
+        GetComponent<AudioSource>().Play();
     }
 
     public virtual void Main()

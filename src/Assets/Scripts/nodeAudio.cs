@@ -5,8 +5,7 @@ public class nodeAudio : MonoBehaviour
 {
         public virtual void OnMouseUp()
     {
-        AudioSource _audio = GetComponent<AudioSource>();
-        _audio.Play();
+        GetComponent<AudioSource>().Play();
     }
 
     public virtual void Main()
