@@ -1,7 +1,5 @@
 using System;
-using System.Runtime.CompilerServices;
 using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 namespace CompilerGenerated
 {

@@ -1,9 +1,5 @@
 using System;
-using System.Runtime.CompilerServices;
-using Boo.Lang.Runtime;
-using CompilerGenerated;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class tapCam : MonoBehaviour
