@@ -21,7 +21,7 @@ namespace UnityScript.Lang
 
 		public void Sort() { list.Sort(); }
 
-		public string join(string seperator) { return string.Join(seperator, list.ToArray()); }
+		public string join(string separator) { return string.Join(separator, list.ToArray()); }
 
 		public static implicit operator Array(System.Array array)
 		{

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of ../shared/JOBS.md, driven by typed commands.
+// One test for each thing a player can do, driven by typed commands.
 public class JobTests : Play
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The rules that the jobs rest on.
+// The game's rules: the long press, losing, the free-play bounds, the level table, the score and the best time.
 public class RuleTests : Play
 {
 	static nodeGenerator Detached() { return (nodeGenerator)new GameObject("rules").AddComponent(typeof(nodeGenerator)); }
