@@ -219,10 +219,9 @@ public class nodeGenerator : MonoBehaviour {
 			
 			
 			for (int y=0;y<outLink;y++){
-				int aa=0;
-				aa=Random.Range(0,tmpArr.length);
-				Nodes[z].links.Add(tmpArr[aa]);
-				tmpArr.RemoveAt(aa);
+				int pick=Random.Range(0,tmpArr.length);
+				Nodes[z].links.Add(tmpArr[pick]);
+				tmpArr.RemoveAt(pick);
 				
 				}
 			
@@ -256,15 +255,15 @@ public class nodeGenerator : MonoBehaviour {
 		
 		 
 		 // создаем линии.
-		 for (int cLinesClear=0;cLinesClear<nCount;cLinesClear++){
+		 for (int cLinesNode=0;cLinesNode<nCount;cLinesNode++){
 		 
-		 	for(int cLinesNum=0;cLinesNum<Nodes[cLinesClear].links.length;cLinesNum++){
+		 	for(int cLinesNum=0;cLinesNum<Nodes[cLinesNode].links.length;cLinesNum++){
 		 		Vector3 pos1;
 		 		Vector3 pos2;
 		 		int nodeNum;
 		 		
-		 		pos1=Nodes[cLinesClear].obj.transform.position;
-		 		nodeNum=(int)Nodes[cLinesClear].links[cLinesNum];
+		 		pos1=Nodes[cLinesNode].obj.transform.position;
+		 		nodeNum=(int)Nodes[cLinesNode].links[cLinesNum];
 		 		pos2=Nodes[nodeNum].obj.transform.position;
 		 		
 		 		createLn(pos1,pos2);
@@ -299,14 +298,14 @@ public class nodeGenerator : MonoBehaviour {
 		 
 		 // проставляем подсчитанные бомбы.
 		 for (int bombLoop=0;bombLoop<nCount;bombLoop++){
-		 	int bomb=0;
+		 	int linkedBombs=0;
 		 	
 		 	for (int bLinkLoop=0;bLinkLoop<Nodes[bombLoop].links.length;bLinkLoop++){
-		 		if (Nodes[(int)Nodes[bombLoop].links[bLinkLoop]].danger==true){bomb+=1;}
+		 		if (Nodes[(int)Nodes[bombLoop].links[bLinkLoop]].danger==true){linkedBombs+=1;}
 		 	}
 		 	
 		 
-		 	Nodes[bombLoop].bombs=bomb;
+		 	Nodes[bombLoop].bombs=linkedBombs;
 		 
 		 }
 
@@ -442,8 +441,8 @@ public class nodeGenerator : MonoBehaviour {
 		
 				
 		if (hit.transform.CompareTag("node") && targetNodeIndex<1000 && Nodes[targetNodeIndex].state>1 && Nodes[targetNodeIndex].state<102){
-			int eVar=int.Parse(hit.transform.name);
-			if (eVar==targetNodeIndex){
+			int hitIndex=int.Parse(hit.transform.name);
+			if (hitIndex==targetNodeIndex){
 			
 			Nodes[targetNodeIndex].state=Nodes[targetNodeIndex].state+100;
 			Debug.Log("точка "+targetNodeIndex+"заблокирована к хуям");
@@ -804,17 +803,17 @@ public class nodeGenerator : MonoBehaviour {
 	  
 	  public virtual void bestTimeSet(){
 	  
-	  bool modss=false;
+	  bool hasBest=false;
 	  float tmpTime=0;
 	  float bestTime=0;
 	  
-	  modss=PlayerPrefs.HasKey(idGen());
-	  if (modss==true){
+	  hasBest=PlayerPrefs.HasKey(idGen());
+	  if (hasBest==true){
 	  tmpTime=Time.time-timeStart;
 	  
 	  bestTime=PlayerPrefs.GetFloat(idGen());
 	  }
-	  if (tmpTime < bestTime ||modss==false){PlayerPrefs.SetFloat(idGen(),tmpTime);}
+	  if (tmpTime < bestTime ||hasBest==false){PlayerPrefs.SetFloat(idGen(),tmpTime);}
 	  }
 	  
 	  public virtual string idGen(){
