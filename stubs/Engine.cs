@@ -170,8 +170,6 @@ namespace UnityEngine
 
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
 
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !held.Contains(key); }
 
 		public static int touchCount { get { return touches.Length; } }
